@@ -197,6 +197,7 @@ public class Store : MonoBehaviour
 		if(mgames.GetScreenRect().Contains(position)){
 			
 			if(mgamesclicked == false){
+				gameConfigs.moreGames();
             }
 		}
 		

@@ -1,0 +1,14 @@
+/// <summary>
+/// Keys of the saved values (PlayerPrefs).
+/// </summary>
+public class gameEnum
+{
+	public const string Bus2unlocked = "Bus2unlocked";
+	public const string Bus3unlocked = "Bus3unlocked";
+	public const string Bus4unlocked = "Bus4unlocked";
+	public const string Bus5unlocked = "Bus5unlocked";
+	public const string NoAds = "NoAds";
+	public const string LevelsUnlocked = "LevelsUnlocked";
+	public const string Score = "Score";
+	public const string gplusclicked = "gplusclicked";
+}
