@@ -344,8 +344,7 @@ public static void completionHandler( string error, object result )
 		if(Time.time > adshowenAt + LoadXML.AdmobTimer && PlayerPrefs.GetString(gameEnum.NoAds) != "true"){
 			if(adMobsCount > LoadXML.AdmobMaxReq){
 
-				// The Chartboost path leaves adshowenAt unchanged, so the timer is not restarted
-				// for these.
+				adshowenAt = Time.time;
 				ChartboostAndroid.showInterstitial("splash-screen");
 
 			}else{

@@ -12,9 +12,9 @@ GameObject count;
 
 		string hasnew = PlayerPrefs.GetString ("newgamename");
 
-		// A name is added only if it is in neither the seen nor the pending list, so relaunching
-		// never counts it twice.
-		if (PlayerPrefs.GetString ("oldgames").IndexOf (LoadXML.newgamename) < 0 && hasnew.IndexOf(LoadXML.newgamename) < 0) {
+		// A name is added only if it is a whole entry of neither the seen nor the pending list, so
+		// relaunching never counts it twice.
+		if (("_" + PlayerPrefs.GetString ("oldgames") + "_").IndexOf ("_" + LoadXML.newgamename + "_") < 0 && ("_" + hasnew + "_").IndexOf("_" + LoadXML.newgamename + "_") < 0) {
 
 			PlayerPrefs.SetString ("newgamename", hasnew + "_" + LoadXML.newgamename);
 

@@ -109,6 +109,10 @@ public class JobTests
 		Assert.True(WebViewTest.ismoreGamesShowing);
 		Game.Launch(keepSaved: true);
 		Assert.Equal("m", GameObject.Find("moregames").guiTexture.texture.name);
+
+		LoadXML.newgamename = "Newest";
+		Game.Open("Menu");
+		Assert.Equal("m1", GameObject.Find("moregames").guiTexture.texture.name);
 	}
 
 	[Fact]

@@ -54,6 +54,7 @@ public class RuleTests
 		LoadXML.AdmobMaxReq = 1;
 		Engine.Wait(LoadXML.AdmobTimer + 1);
 		gameConfigs.mee.runActions(LoadXML.MENU_page);
+		gameConfigs.mee.runActions(LoadXML.MENU_page);
 		Assert.Equal(2, Game.Said("AdMob: interstitial shown"));
 		Assert.Equal(1, Game.Said("Chartboost: interstitial shown"));
 
