@@ -307,7 +307,7 @@ public static void completionHandler( string error, object result )
 		}
 	}
 
-//admome controll
+//AdMob control
 
 	public static bool AdMobReqDone = true;
 
@@ -340,7 +340,7 @@ public static void completionHandler( string error, object result )
 	/// At most one ad per AdmobTimer seconds, none with NoAds set; beyond AdmobMaxReq AdMob shows,
 	/// Chartboost is used instead.
 	/// </summary>
-	private void showAbMobAd(){
+	private void showAdMobAd(){
 		if(Time.time > adshowenAt + LoadXML.AdmobTimer && PlayerPrefs.GetString(gameEnum.NoAds) != "true"){
 			if(adMobsCount > LoadXML.AdmobMaxReq){
 
@@ -356,7 +356,7 @@ public static void completionHandler( string error, object result )
 
 			// Counted for both networks, so after the limit every further show goes to Chartboost.
 			adMobsCount ++;
-			print("showAbMobAd adMobsCount" + adMobsCount);
+			print("showAdMobAd adMobsCount" + adMobsCount);
 		}else{
 			print("no showadmob");
 		}
@@ -465,7 +465,7 @@ void Update(){
 			actionn = allActions[k];
 			Debug.Log("unity Run Action****************" + actionn);
 			if(actionn == LoadXML.ACTION_Admob){
-				showAbMobAd();
+				showAdMobAd();
 			
 			}else if(actionn == LoadXML.ACTION_Chart){
 
