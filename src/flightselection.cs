@@ -29,8 +29,8 @@ public class flightselection : MonoBehaviour {
 		flight1=GameObject.Find("truck1");
 
 		flight2=GameObject.Find("truck3");
-		flight1.gameObject.SetActive(true);
-		flight2.gameObject.SetActive(false);
+		flight1.SetActive(true);
+		flight2.SetActive(false);
 	}
 	
 	// Update is called once per frame
@@ -80,8 +80,8 @@ public class flightselection : MonoBehaviour {
 		}
 		if(f2.GetScreenRect().Contains(position))
 		{
-			flight1.gameObject.SetActive(false);
-			flight2.gameObject.SetActive(true);
+			flight1.SetActive(false);
+			flight2.SetActive(true);
 		}
 	}
 	/// <summary>

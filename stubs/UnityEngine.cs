@@ -58,7 +58,6 @@ namespace UnityEngine
 			if (inScene) Engine.objects.Add(this);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
 		public bool activeInHierarchy { get { return activeSelf && (!transform.parent || transform.parent.gameObject.activeInHierarchy); } }
 
