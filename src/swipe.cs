@@ -14,7 +14,7 @@ public class swipe : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 
-		gear.pixelInset=new Rect(0, 0-gear.pixelInset.height+.1f, Screen.width/10, Screen.width/10);;
+		gear.pixelInset=new Rect(0, 0-gear.pixelInset.height+.1f, Screen.width/10, Screen.width/10);
 	}
 	void Update()
 	{
@@ -23,19 +23,19 @@ public class swipe : MonoBehaviour {
 		if((pos1.x-pos2.x)>80 &&!isup)
 		{
 			print("left swipe");
-			gear.pixelInset=new Rect(0-gear.pixelInset.height/18, 0-gear.pixelInset.height/1.5f, Screen.width/10, Screen.width/10);;
+			gear.pixelInset=new Rect(0-gear.pixelInset.height/18, 0-gear.pixelInset.height/1.5f, Screen.width/10, Screen.width/10);
 			isright=false;
 		}
 		if((pos1.x-pos2.x)<-80 && !isup)
 		{
 			print("right");
-			gear.pixelInset=new Rect(gear.pixelInset.height/1, 0-gear.pixelInset.height/1.5f, Screen.width/10, Screen.width/10);
+			gear.pixelInset=new Rect(gear.pixelInset.height, 0-gear.pixelInset.height/1.5f, Screen.width/10, Screen.width/10);
 			isright=true;
 		}
 		if((pos1.y-pos2.y)>80 &&!isright)
 		{
 			print("down swipe");
-			gear.pixelInset=new Rect(0, 0-gear.pixelInset.height/1.5f, Screen.width/10, Screen.width/10);;
+			gear.pixelInset=new Rect(0, 0-gear.pixelInset.height/1.5f, Screen.width/10, Screen.width/10);
 			isdown=true;
 			isup=false;
 		}
@@ -44,7 +44,7 @@ public class swipe : MonoBehaviour {
 		if((pos1.y-pos2.y)<-80 && !isright)
 		{
 			print("up");
-			gear.pixelInset=new Rect(0, gear.pixelInset.height/1, Screen.width/10, Screen.width/10);;
+			gear.pixelInset=new Rect(0, gear.pixelInset.height, Screen.width/10, Screen.width/10);
 			isup=true;
 			isdown=false;
 		}
