@@ -22,11 +22,9 @@ GameObject count;
 			Debug.Log("Unity no new game..");
 				}
 		
-		string newonesCount = PlayerPrefs.GetString ("newgamename");
-
 		// Names are joined with "_" after a leading prefix, so Length is one more than the
 		// entries; e.g. "_a_b" splits into 3 parts, showing "m2".
-		string[] list = newonesCount.Split ('_');
+		string[] list = PlayerPrefs.GetString ("newgamename").Split ('_');
 		Debug.Log ("Unity all new games" + list.Length);
 		count = GameObject.Find ("countTxt");
 		if (list.Length > 1) {
