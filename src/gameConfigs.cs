@@ -20,11 +20,11 @@ public class gameConfigs : MonoBehaviour
 	
 	public static bool rateClcikedOnce;
 	public static bool promoteClickOnce;
-	static bool mgClcikedOnce;
-	static bool FbClcikedOnce;
-	static bool buyProClcikedOnce;
-	static bool gamePromoClcikedOnce;
-	static bool gamePromoClcikedOnce2;
+	static bool mgClickedOnce;
+	static bool FbClickedOnce;
+	static bool buyProClickedOnce;
+	static bool gamePromoClickedOnce;
+	static bool gamePromoClickedOnce2;
 	
 	public static int adMobsCount;
 	
@@ -109,7 +109,7 @@ public class gameConfigs : MonoBehaviour
 		Application.LoadLevel("Menu");
 	}
 	
-	void ResetAllPLayerPrefs()
+	void ResetAllPlayerPrefs()
 	{
 		PlayerPrefs.SetString(gameEnum.Bus2unlocked,"false");
 		PlayerPrefs.SetString(gameEnum.Bus3unlocked,"false");
@@ -155,22 +155,22 @@ public class gameConfigs : MonoBehaviour
 	public static void resetAll()
 	{
 		rateClcikedOnce = false;
-		mgClcikedOnce = false;
-		FbClcikedOnce = false;
-		buyProClcikedOnce = false;
-		gamePromoClcikedOnce = false;
-		gamePromoClcikedOnce2 = false;
+		mgClickedOnce = false;
+		FbClickedOnce = false;
+		buyProClickedOnce = false;
+		gamePromoClickedOnce = false;
+		gamePromoClickedOnce2 = false;
 	}
 
 	/// <summary>
-	/// Guarded by FbClcikedOnce so repeated taps start only one share until resetAll runs.
+	/// Guarded by FbClickedOnce so repeated taps start only one share until resetAll runs.
 	/// </summary>
 	public static void postOnFacebook()
 	{
-		if(!FbClcikedOnce)
+		if(!FbClickedOnce)
 		{
 			
-			FbClcikedOnce = true;
+			FbClickedOnce = true;
 			facebookfunctionforpost();
 			print("facebook function statement testing.... gameConfigs.postOnFacebook()");
 			
@@ -269,7 +269,7 @@ public static void completionHandler( string error, object result )
 }
 	public static void moreGames()
 	{
-		if(!mgClcikedOnce)
+		if(!mgClickedOnce)
 			{
 			WebViewTest.mee.myStart();
 			}
@@ -288,10 +288,10 @@ public static void completionHandler( string error, object result )
 	
 	public static void buyPro()
 	{
-		if(!buyProClcikedOnce)
+		if(!buyProClickedOnce)
 		{
 			Application.OpenURL("market://details?id=com.calvivia.bussimulator3d");
-			buyProClcikedOnce = true;
+			buyProClickedOnce = true;
 		}
 	}
 	
